@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class AIDecision : ScriptableObject
+{
+    public abstract bool MakeDecision(AIStateController controller);
+}
