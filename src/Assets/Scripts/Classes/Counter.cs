@@ -23,7 +23,7 @@ public class Counter
         Initialize(baseValue, step, float.MinValue, float.MaxValue);
     }
 
-    public Counter(float baseValue, float step, float? minValue, float? maxValue)
+    public Counter(float baseValue, float step, float? minValue, float? maxValue = null)
     {
         Initialize(baseValue, step, minValue.HasValue ? minValue.Value : float.MinValue, maxValue.HasValue ? maxValue.Value : float.MaxValue);
     }

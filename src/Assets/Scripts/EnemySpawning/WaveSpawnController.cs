@@ -145,6 +145,7 @@ public class WaveSpawnController : MonoBehaviour
 
     public void EnemyDestroyed()
     {
+        if (enemySpawnCount <= 0) { return; }
         enemySpawnCount--;
         if (Random.Range(0, chanceOfSpawn) == 1 && canSpawnPickups)
         {
@@ -164,6 +165,7 @@ public class WaveSpawnController : MonoBehaviour
     public void StartWaveSpawn(int wave)
     {
         PopulateWaveEnemies(wave);
+        enemySpawnCount = 0;
         canSpawn = true;
     }
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IMovementController
+{
+    void MovementInput(Vector2 input);
+    void ApplyOriginTransform(Transform originTransform);
+}

@@ -1,0 +1,5 @@
+public enum TelegraphState
+{
+    None,
+    Playing
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IDamageController
+{
+    void DoDamage(ProjectileController projectile, Transform target);
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ListView : MonoBehaviour
+{
+    public void AddItem(RectTransform item)
+    {
+        item.SetParent(transform, false);
+    }
+}

@@ -1,0 +1,8 @@
+public enum WeaponState
+{
+    None,
+    Fire,
+    Cooldown,
+    OutOfAmmo,
+    Disabled
+}
