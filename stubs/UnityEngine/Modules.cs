@@ -1,6 +1,5 @@
 // Stand-in for Unity's events, UI, audio mixer and scene management modules.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine.Events
 {
