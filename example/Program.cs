@@ -41,100 +41,122 @@ public static class Program
         {
             string[] parts = word.Split(':', 2);
             string arg = parts.Length > 1 ? parts[1] : "";
-            switch (parts[0])
+            try
             {
-                case "Space":
-                case "A":
-                case "D":
-                case "Escape":
-                    Input.keys.Add(Enum.Parse<KeyCode>(parts[0]));
-                    break;
-                case "Jump":
-                    Input.buttons.Add("Jump");
-                    break;
-                case "left":
-                case "right":
-                    Input.axes["DPadHor"] = parts[0] == "left" ? -1 : 1;
-                    break;
-                case "tap":
-                    var xy = arg.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
-                    Input.mouseButtonDown = true;
-                    Input.mousePosition = new Vector3(xy[0], xy[1], 0);
-                    break;
-                case "fire":
-                    GameScene.fireButton.SetPressed(true);
-                    break;
-                case "use":
-                    Find<InputController>().ShootSecondary();
-                    break;
-                case "pause":
-                    Find<PauseController>().Pause();
-                    break;
-                case "resume":
-                    Click(Find<PauseController>().pauseMenu.gameObject, word, () => Find<PauseController>().Unpause());
-                    break;
-                case "yes":
-                case "no":
-                    Click(level.messageBox.view.options, word, () =>
-                    {
-                        level.messageBox.HideMessage();
-                        level.EndTutorial();
-                    });
-                    break;
-                case "ad":
-                    Click(gameOver.adText, word, gameOver.adController.ShowAd);
-                    break;
-                case "restart":
-                    Click(gameOver.gameOverScreen.gameObject, word, level.ResetLevel);
-                    break;
-                case "scores":
-                    Click(gameOver.gameOverScreen.gameObject, word, board.ProcessScore);
-                    extra.Add("scores");
-                    break;
-                case "submit":
-                    Click(board.entryModal.gameObject, word, board.SubmitScore);
-                    extra.Add("scores");
-                    break;
-                case "name":
-                    foreach (char letter in arg)
-                    {
-                        GameScene.initials.text += letter;
-                        GameScene.initials.GetComponent<InputCapitalizer>().OnInputChanged();
-                    }
-                    break;
-                case "palettes":
-                    palettes.PopulatePaletteList();
-                    extra.Add("palettes");
-                    break;
-                case "palette":
-                    var items = PaletteItems();
-                    int index = int.Parse(arg);
-                    if (index < items.Length)
-                    {
-                        items[index].OnClick();
-                    }
-                    else
-                    {
-                        Console.WriteLine("no palette " + arg + " in the list");
-                    }
-                    extra.Add("palettes");
-                    break;
-                case "savepalette":
-                    palettes.SavePalette();
-                    break;
-                case "volume":
-                    GameScene.volume.uiSlider.value = float.Parse(arg, CultureInfo.InvariantCulture);
-                    GameScene.volume.OnValueChanged();
-                    break;
-                case "savevolume":
-                    GameScene.volume.SaveAudioParameterSetting();
-                    break;
-                case "wait":
-                    frames = int.Parse(arg);
-                    break;
-                default:
-                    Console.WriteLine("unknown input: " + word);
-                    break;
+                switch (parts[0])
+                {
+                    case "Space":
+                    case "A":
+                    case "D":
+                    case "Escape":
+                        Input.keys.Add(Enum.Parse<KeyCode>(parts[0]));
+                        break;
+                    case "Jump":
+                        Input.buttons.Add("Jump");
+                        break;
+                    case "left":
+                    case "right":
+                        Input.axes["DPadHor"] = parts[0] == "left" ? -1 : 1;
+                        break;
+                    case "tap":
+                        var xy = arg.Split(',').Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
+                        if (xy.Length != 2 || xy.Any(float.IsNaN))
+                        {
+                            goto default;
+                        }
+                        Input.mouseButtonDown = true;
+                        Input.mousePosition = new Vector3(xy[0], xy[1], 0);
+                        break;
+                    case "fire":
+                        GameScene.fireButton.SetPressed(true);
+                        break;
+                    case "use":
+                        Find<InputController>().ShootSecondary();
+                        break;
+                    case "pause":
+                        Find<PauseController>().Pause();
+                        break;
+                    case "resume":
+                        Click(Find<PauseController>().pauseMenu.gameObject, word, () => Find<PauseController>().Unpause());
+                        break;
+                    case "yes":
+                    case "no":
+                        Click(level.messageBox.view.options, word, () =>
+                        {
+                            level.messageBox.HideMessage();
+                            level.EndTutorial();
+                        });
+                        break;
+                    case "ad":
+                        Click(gameOver.adText, word, gameOver.adController.ShowAd);
+                        break;
+                    case "restart":
+                        Click(gameOver.gameOverScreen.gameObject, word, level.ResetLevel);
+                        break;
+                    case "scores":
+                        Click(gameOver.gameOverScreen.gameObject, word, board.ProcessScore);
+                        extra.Add("scores");
+                        break;
+                    case "submit":
+                        Click(board.entryModal.gameObject, word, board.SubmitScore);
+                        extra.Add("scores");
+                        break;
+                    case "name":
+                        foreach (char letter in arg)
+                        {
+                            GameScene.initials.text += letter;
+                            GameScene.initials.GetComponent<InputCapitalizer>().OnInputChanged();
+                        }
+                        break;
+                    case "palettes":
+                        palettes.PopulatePaletteList();
+                        extra.Add("palettes");
+                        break;
+                    case "palette":
+                        var items = PaletteItems();
+                        if (!int.TryParse(arg, out int index))
+                        {
+                            goto default;
+                        }
+                        if (index < items.Length)
+                        {
+                            items[index].OnClick();
+                        }
+                        else
+                        {
+                            Console.WriteLine("no palette " + arg + " in the list");
+                        }
+                        extra.Add("palettes");
+                        break;
+                    case "savepalette":
+                        palettes.SavePalette();
+                        break;
+                    case "volume":
+                        if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float volume))
+                        {
+                            goto default;
+                        }
+                        GameScene.volume.uiSlider.value = volume;
+                        GameScene.volume.OnValueChanged();
+                        break;
+                    case "savevolume":
+                        GameScene.volume.SaveAudioParameterSetting();
+                        break;
+                    case "wait":
+                        if (!int.TryParse(arg, out int count))
+                        {
+                            goto default;
+                        }
+                        frames = count;
+                        break;
+                    default:
+                        Console.WriteLine("unknown input: " + word);
+                        break;
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
         for (int i = 0; i < frames; i++)
