@@ -59,7 +59,7 @@ public static class Program
                         Input.axes["DPadHor"] = parts[0] == "left" ? -1 : 1;
                         break;
                     case "tap":
-                        var xy = arg.Split(',').Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
+                        var xy = arg.Split(',').Select(n => float.TryParse(n, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
                         if (xy.Length != 2 || xy.Any(float.IsNaN))
                         {
                             goto default;
@@ -132,7 +132,7 @@ public static class Program
                         palettes.SavePalette();
                         break;
                     case "volume":
-                        if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float volume))
+                        if (!float.TryParse(arg, CultureInfo.InvariantCulture, out float volume))
                         {
                             goto default;
                         }
