@@ -91,7 +91,7 @@ public static class GameScene
         var constantFire = Asset<AIConstantFireAction>();
         var trackTarget = Asset<AITrackTargetAction>();
         var activated = Asset<AIActivationPositionDecision>();
-        var deactivated = Asset<AIDeactivationPositionDesicion>();
+        var deactivated = Asset<AIDeactivationPositionDecision>();
         var playerDead = Asset<AIPlayerDeathDecision>();
         var waited = Asset<AITimeInStateDecision>(d => d.DurationTrigger = 1.5f);
         var descend = State(down);

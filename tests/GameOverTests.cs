@@ -1,4 +1,6 @@
 using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class GameOverTests
@@ -23,6 +25,8 @@ public class GameOverTests
         Assert.False(Game.Level.isPaused);
         Assert.Same(gameOver.adController.normal, gameOver.adController.normal.audioMixer.snapshot);
         Assert.True(RewardBasedVideoAd.Instance.IsLoaded());
+        Engine.RegisterScene("ScoreEntry", () => { });
+        Assert.Contains("wave 1 |", Game.Play("Jump", "wait:1"));
 
         Game.Level.Player.GetComponent<PlayerController>().TakeDamage(100);
         Assert.EndsWith("shown: gameover", Game.Play("wait:12"));
@@ -45,5 +49,9 @@ public class GameOverTests
         Assert.EndsWith("shown: gameover", Game.Play("wait:12"));
         Assert.EndsWith("shown: gameover", Game.Play("ad"));
         Assert.False(Game.Level.Player);
+        Engine.RegisterScene("ScoreEntry", () => { });
+        Input.buttons.Add("Jump");
+        Engine.Step();
+        Assert.Equal("ScoreEntry", SceneManager.GetActiveScene().name);
     }
 }

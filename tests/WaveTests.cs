@@ -30,6 +30,20 @@ public class WaveTests
     }
 
     [Fact]
+    public void KillingTheFirstEnemiesOfAWaveLeavesTheRestQueued()
+    {
+        Game.Start();
+        var waves = Game.Find<WaveSpawnController>();
+        waves.spawnableEnemies.RemoveRange(1, 3);
+        waves.StartWaveSpawn(3);
+        Game.Play("wait:70");
+        Game.Kill(Game.All<EnemyController>().Single().gameObject);
+        Game.Play("wait:130");
+        Assert.True(waves.canSpawn);
+        Assert.Equal(2, Game.All<EnemyController>().Length);
+    }
+
+    [Fact]
     public void ASpawnerStaysLockedUntilItsWave()
     {
         Game.Start();

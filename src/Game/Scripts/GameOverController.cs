@@ -21,6 +21,7 @@ public class GameOverController : MonoBehaviour
 
     public void OnGameOver()
     {
+        GameController.Instance.level.isGameOver = true;
         ShowAdText(adController.isLoaded && !GameController.Instance.level.wasRewarded);
         anim.SetTrigger("show");
         GameController.Instance?.BroadcastToAll("OnGamePause");

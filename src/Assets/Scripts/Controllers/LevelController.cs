@@ -20,7 +20,7 @@ public class LevelController : MonoBehaviour
     EventController eventManager;
 
     bool hasGameStarted;
-    bool isGameOver;
+    public bool isGameOver;
 
     Rect playingFieldBounds;
 
@@ -94,6 +94,7 @@ public class LevelController : MonoBehaviour
 
     public void Continue()
     {
+        isGameOver = false;
         GameController.Instance.DestroyAllEneimes();
         GameController.Instance.DestroyAllProjectiles();
         EnemySpawner.StartWaveSpawn(wave);

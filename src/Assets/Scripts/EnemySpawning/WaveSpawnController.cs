@@ -154,7 +154,7 @@ public class WaveSpawnController : MonoBehaviour
             pickupSpawnCooldown.Reset();
         }
 
-        if (enemySpawnCount <= 0)
+        if (enemySpawnCount <= 0 && waveEnemies.Count == 0)
         {
             EndWaveSpawn();
         }

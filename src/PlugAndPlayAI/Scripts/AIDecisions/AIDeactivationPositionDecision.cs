@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "PlugAndPlayAI/Decisions/DeactivationPosition")]
-public class AIDeactivationPositionDesicion : AIDecision
+public class AIDeactivationPositionDecision : AIDecision
 {
     public override bool MakeDecision(AIStateController controller)
     {
