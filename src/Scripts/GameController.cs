@@ -60,7 +60,7 @@ public class GameController : MonoBehaviour
         Save();
     }
 
-    public void DestroyAllEneimes()
+    public void DestroyAllEnemies()
     {
         List<EnemyController> enemies = new List<EnemyController>();
         enemies.AddRange(GameObject.FindObjectsOfType<EnemyController>());

@@ -95,7 +95,7 @@ public class LevelController : MonoBehaviour
     public void Continue()
     {
         isGameOver = false;
-        GameController.Instance.DestroyAllEneimes();
+        GameController.Instance.DestroyAllEnemies();
         GameController.Instance.DestroyAllProjectiles();
         EnemySpawner.StartWaveSpawn(wave);
         SpawnPlayerContinue();

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class ScoreController : MonoBehaviour
 {
-    public event Action<int> OnScoreChnaged = delegate {};
+    public event Action<int> OnScoreChanged = delegate {};
     public event Action<int> OnMultiplyerChanged = delegate { };
 
     const int MAX_MULTIPLYER = 99;
@@ -37,7 +37,7 @@ public class ScoreController : MonoBehaviour
     public void UpdateScore(int amount)
     {
         score.Increment(amount * multiplyer.CurrentValue);
-        OnScoreChnaged((int) score.CurrentValue);
+        OnScoreChanged((int) score.CurrentValue);
     }
 
     public void AddOneToMultiplyer()

@@ -12,7 +12,7 @@ public class ScoreView : MonoBehaviour
 
     void Start()
     {
-        score.OnScoreChnaged += UpdateScore;
+        score.OnScoreChanged += UpdateScore;
     }
 
     void Update()

@@ -7,10 +7,10 @@ public class AIFireOnSightAction : AIAction
 
     public override void DoAction(AIStateController controller)
     {
-        FireOnSite(controller);
+        FireOnSight(controller);
     }
 
-    private void FireOnSite(AIStateController controller)
+    private void FireOnSight(AIStateController controller)
     {
         if (controller.playerTransform == null)
         {
