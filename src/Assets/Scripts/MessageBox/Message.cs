@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -15,7 +14,6 @@ public class Message
 
     public MessageContent GetMessageContentByID(int id)
     {
-        List<MessageContent> contentList = new List<MessageContent>(messageContent);
         return messageContent.First(m => m.id == id);
 
     }

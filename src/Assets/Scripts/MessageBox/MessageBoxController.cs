@@ -26,7 +26,7 @@ public class MessageBoxController : MonoBehaviour {
     {
         view.gameObject.SetActive(true);
         currentMessage = dialog.GetMessageContentByID(id);
-        view.DisplayMessage(currentMessage.portraitIndex, currentMessage.messageText, GetSubTextForMessageType((MessageType)currentMessage.messageType), currentMessage.messageType == 2);
+        view.DisplayMessage(currentMessage.portraitIndex, currentMessage.messageText, GetSubTextForMessageType((MessageType)currentMessage.messageType), (MessageType)currentMessage.messageType == MessageType.YesNo);
 
     }
 

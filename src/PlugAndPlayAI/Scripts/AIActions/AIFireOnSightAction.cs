@@ -20,7 +20,7 @@ public class AIFireOnSightAction : AIAction
         Vector3 playerPosition = controller.playerTransform.position;
         Vector3 enemyPosition = controller.transform.position;
 
-        if (controller.playerTransform != null && (bool)Physics2D.OverlapBox(new Vector2(enemyPosition.x, playerPosition.y), new Vector2(1,1),0))
+        if (controller.playerTransform != null && Physics2D.OverlapBox(new Vector2(enemyPosition.x, playerPosition.y), new Vector2(1,1),0))
         {
             controller.weaponController[weaponControllerIndex].FireWeapon();
         }
